@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+
+namespace valnoto.NiceControls
+{
+    public class TextBoxPlus : TextBox
+    {
+        public object UserData = null;
+        public int UserIndex = int.MinValue;
+    }
+}
