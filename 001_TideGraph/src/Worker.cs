@@ -167,7 +167,7 @@ namespace TideGraph
             List<double> yTic = new List<double>();
             // The tic values are read only after the data sets are added and the scales are
             // forced, so the reference lines below stay within the final axis range.
-            TheGraph.GetTicValues(ref xTic,ref yTic);
+            TheGraph.GetTicValues(out xTic,out yTic);
             double GraphMin = yTic[0];
             double GraphMax = yTic[yTic.Count-1];
 

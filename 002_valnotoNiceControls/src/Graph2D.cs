@@ -521,9 +521,10 @@ namespace valnoto.NiceControls
                 while (m_WindowList.Count > m_MaxGraphWindow)
                 {
                     // Close raises FormClosing, which already removes the form from the list, so
-                    // the list is checked again each pass.
-                    m_WindowList[0].Close();
-                    m_WindowList.RemoveAt(0);
+                    // only that same form is removed after it and the list is checked again each pass.
+                    Form oldest = m_WindowList[0];
+                    oldest.Close();
+                    m_WindowList.Remove(oldest);
                 }
             }
         }

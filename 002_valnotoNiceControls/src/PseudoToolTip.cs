@@ -31,6 +31,7 @@ namespace valnoto.NiceControls
         static PseudoToolTip()
         {
             TTForm = new Form();
+            TTForm.StartPosition = FormStartPosition.Manual;
             TTForm.BackColor = Color.Black;
             lbl = new Label();
             lbl.AutoSize = true;

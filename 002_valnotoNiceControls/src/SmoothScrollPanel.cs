@@ -102,8 +102,8 @@ namespace valnoto.NiceControls
             {
                 if (Parent != null) Parent.Resize += new EventHandler(Parent_ResizeHandler);
             }
-            // Sizes to the new parent at once, even when FillParent is off.
-            if (Parent != null) Parent_ResizeHandler(null, null);
+            // Sizes to the new parent at once, only when FillParent is on.
+            if (m_FillParent && Parent != null) Parent_ResizeHandler(null, null);
         }
 
         private void Parent_ResizeHandler(object sender, EventArgs e)
