@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using valnoto.NiceControls;
 using Xunit;
@@ -51,6 +53,8 @@ public class ControlsTests
 
         a.Compute(1.2e-5, 1.9e-5);
         Assert.All(a.TicLabel.Take(a.NTics), l => Assert.EndsWith("E-5", l));
+        a.Compute(-1.2e-5, -1e-6);
+        Assert.Equal(new[] { "-1.2E-5", "-1.0E-5", "-0.8E-5" }, a.TicLabel.Take(3));
 
         a.ForceIncludeZero = true;
         a.Compute(3, 7);
@@ -58,6 +62,25 @@ public class ControlsTests
         a.ForceScale(2, 5, 0.25, 2);
         a.Compute(3, 7);
         Assert.Equal(new[] { 2, 2.25, 2.5, 2.75, 3 }, a.TicValue.Take(a.NTics));
+    }
+
+    [Fact]
+    public void NumberParseFindsSignedNumbersInAnyCulture()
+    {
+        Assert.True(NumberParse.ValidDouble("-.5"));
+        Assert.Equal("-5", NumberParse.FindDoubleText("+-5"));
+        Assert.Equal("-5", NumberParse.FindDoubleText(".-5"));
+
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+        try
+        {
+            Assert.True(NumberParse.ValidDouble("1.5e3"));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -209,7 +209,7 @@ namespace TideGraph
                 }
             }
 
-            // These are vertical lines at x = 1 to 22 inside the forced 0 to 24 scale.
+            // These are vertical lines at x = 1 to 22 inside the forced scale of 24 ticks, 0 to 23.
             for (double k = 1; k <= 22; k += 1)
             {
                 TheGraph.AddVerticalReferenceLine(k, Color.Black);

@@ -67,7 +67,7 @@ namespace valnoto.NiceControls
         public bool ForceIncludeZero
         {
             get {return m_ForceIncludeZero; }
-            set { m_ForceIncludeZero = value; }
+            set { m_ForceIncludeZero = value; LastDataMin = double.NaN; }
         }
 
         // If you want to Force the scale values then call ForceScale() and the automatic
@@ -245,16 +245,15 @@ namespace valnoto.NiceControls
                         while (val[sig] == '0' && sig < (val.Length - 1))
                             sig++;
 
-                        // Note that the multiplier and format below use the trueshift of the last
-                        // label checked, not the smallest shift kept in nshift.
+                        // The multiplier and format below use the smallest shift, kept in nshift.
                         trueshift = sig - pt;
                         if (trueshift < nshift)
                             nshift = trueshift;
                     }
                 }
 
-                GraphFmt = "F" + (-digits - trueshift);
-                double multiply = Math.Pow(10, trueshift);
+                GraphFmt = "F" + (-digits - nshift);
+                double multiply = Math.Pow(10, nshift);
 
                 // TicValue is not rewritten in this pass, so it keeps the unscaled values from the
                 // first pass.
@@ -272,7 +271,7 @@ namespace valnoto.NiceControls
                     {
                         // Example: 0.00025 with a shift of 4 prints as 2.5E-4 (the exact digits
                         // depend on GraphFmt).
-                        TicLabel[m_nTics] = (sigvalue * multiply).ToString(GraphFmt) + "E-" + trueshift;
+                        TicLabel[m_nTics] = (sigvalue * multiply).ToString(GraphFmt) + "E-" + nshift;
                     }
 
                     m_nTics++;

@@ -729,6 +729,7 @@ namespace valnoto.NiceControls
                 m_GraphRectangle = new Rectangle(left, top, right - left, bot - top);
                 SolidBrush graphBrush = new SolidBrush(m_GraphBkgndColor);
                 g.FillRectangle(graphBrush, m_GraphRectangle);
+                graphBrush.Dispose();
 
                 if (m_Title.Length > 0)
                 {
@@ -871,6 +872,7 @@ namespace valnoto.NiceControls
                             }
                         }
                     }
+                    pen.Dispose();
                 }
 
                 g.DrawRectangle(Pens.Black, m_GraphRectangle);
@@ -935,6 +937,7 @@ namespace valnoto.NiceControls
                         lastx = ix;
                         lasty = iy;
                     }
+                    pen.Dispose();
                 }
 
                 if (m_ZoomMode == ZoomMode.NotZoomed && !havedata)
@@ -1035,6 +1038,7 @@ namespace valnoto.NiceControls
                 g.DrawLine(pen, centerx, centery, centerx, rect.Bottom);
                 g.DrawLine(pen, centerx, rect.Bottom, centerx + head, rect.Bottom - head);
                 g.DrawLine(pen, centerx, rect.Bottom, centerx - head, rect.Bottom - head);
+                pen.Dispose();
             }
             else if (axis == 2)
             {
@@ -1042,6 +1046,7 @@ namespace valnoto.NiceControls
                 g.DrawLine(pen, centerx, centery, rect.Left, centery);
                 g.DrawLine(pen, rect.Left, centery, rect.Left + head, centery + head);
                 g.DrawLine(pen, rect.Left, centery, rect.Left + head, centery - head);
+                pen.Dispose();
             }
         }
 
@@ -1106,6 +1111,7 @@ namespace valnoto.NiceControls
                     g.DrawLine(pen, xpos, bot, xpos, top);
                 }
             }
+            pen.Dispose();
         }
 
         /// <summary>
@@ -1128,6 +1134,7 @@ namespace valnoto.NiceControls
             {
                 Brush brush = new SolidBrush(pen.Color);
                 g.FillRectangle(brush, x, y, 1, 1);
+                brush.Dispose();
             }
             else if (style == 1)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -88,13 +89,18 @@ namespace valnoto.NiceControls
                         break;
 
                     case 1:
-                        // Exactly one sign char and then we expect to see one int
+                        // Exactly one sign char and then we expect to see one int or a '.'
                         // otherwise we need to start over.
+                        if (c == '.')
+                        {
+                            phase = 3;
+                            break;
+                        }
                         if (Char.IsDigit(c) == false)
                         {
                             // A sign with no digit after it is dropped, and the scan starts again
-                            // after it.
-                            return FindDoubleText(str.Substring(i+1));
+                            // at the character after it.
+                            return FindDoubleText(str.Substring(i));
                         }
                         phase = 2;
                         break;
@@ -130,7 +136,7 @@ namespace valnoto.NiceControls
                         }
                         else
                         {
-                            return FindDoubleText(str.Substring(i + 1));
+                            return FindDoubleText(str.Substring(i));
                         }
                         break;
 
@@ -189,7 +195,7 @@ namespace valnoto.NiceControls
         {
             try
             {
-                double val = Double.Parse(str);
+                double val = Double.Parse(str, CultureInfo.InvariantCulture);
 
                 // Double.Parse underflows a text like "1e-400" to zero. Rejecting a non-zero
                 // coefficient keeps such text from passing as a valid zero.

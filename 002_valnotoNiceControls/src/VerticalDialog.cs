@@ -52,12 +52,12 @@ namespace valnoto.NiceControls
             WarnLbl1.Hide();
             WarnLbl2.Hide();
             WarnLbl3.Hide();
+            user_selected = -1;
             ShowDialog();
             WarnLbl1.Show();
             WarnLbl2.Show();
             WarnLbl3.Show();
-            // Stays -1 if the dialog was closed without a button, and keeps the last choice if
-            // Run() is called again and then closed that way.
+            // Stays -1 if the dialog was closed without a button.
             return user_selected;
         }
 
