@@ -19,12 +19,12 @@ namespace TideGraph
             GraphData SmoothData;
 
             StreamReader inputFileObject = File.OpenText(FilenameOfDataSource);
-            bool TidesNotWind;
+            bool TidesNotCurrent;
 
             header = inputFileObject.ReadLine();
             // A header starting with "Tides" selects the tide captions and labels. Any other
             // header is treated as current data.
-            TidesNotWind = header.StartsWith("Tides");
+            TidesNotCurrent = header.StartsWith("Tides");
             
 
             string shortDescription; //The content of the second line of the file
@@ -34,7 +34,7 @@ namespace TideGraph
             
             //Full descriptor to be used for caption over graph
             string FullTitleDescriptor;
-            if (TidesNotWind)
+            if (TidesNotCurrent)
             {
                 // The title keeps the header text after its first 8 characters for tides, or after
                 // the first 10 characters otherwise.
@@ -68,13 +68,13 @@ namespace TideGraph
             
    //We finish with the height samples on the next line, separated by '/'.
             
-            string SomeInput = inputFileObject.ReadLine();
+            string SamplesLine = inputFileObject.ReadLine();
             inputFileObject.Close();
 
-            char[] MyCharArray = { '/' };
+            char[] Separators = { '/' };
             // A trailing or doubled '/' produces empty entries, and these are skipped in the loop
             // below. Each remaining entry must parse as a double in the current culture.
-            string[] SamplesOnly = SomeInput.Split(MyCharArray);
+            string[] SamplesOnly = SamplesLine.Split(Separators);
 
 //Ready to start creating things
 
@@ -105,27 +105,25 @@ namespace TideGraph
             SmoothData.markerstyle = 0;
             // This gives 20 curve points per sample interval. With 25 samples that is 480 steps,
             // covering x from 0 to 24 in steps of 0.05. The curve is anchored on both end samples.
-            int NumberofDataPoints = (int)Math.Round(20f * (RawData.Daty.Count - 1));
+            int NumberofDataPoints = 20 * (RawData.Daty.Count - 1);
             for (int k = 0; k <= NumberofDataPoints; k++)
             {
                 double Sampletime = k / 20d;
-                SmoothData.Append(Sampletime, LagrangeInterp(ref RawData.Daty, Sampletime));
+                SmoothData.Append(Sampletime, LagrangeInterp(RawData.Daty, Sampletime));
             }
 
-            string EveryInterval = string.Empty;
-            EveryInterval = FixDegreeCharacters(longDescription);
+            string XAxisCaption = FixDegreeCharacters(longDescription);
             
 
 
 
             //Points at X = 0
-            GraphData ZeroLine;
-            ZeroLine = new GraphData();
+            GraphData ZeroLine = new GraphData();
             ZeroLine.dimension = 2;
             // Both points sit at x = 0 with no line and no marker, so nothing is drawn. Their only
             // effect is to stretch the y range to reach 1.5 for metres, or 3 otherwise.
             if (UnitsOfDataSource == "Mtr")
-                ZeroLine.Append(0, 1.5f);
+                ZeroLine.Append(0, 1.5);
             else
                 ZeroLine.Append(0, 3);
             ZeroLine.Append(0, 0);
@@ -133,16 +131,14 @@ namespace TideGraph
             ZeroLine.markerstyle = 0;
 
  //Now we create the actual graph
-            Graph2D TheGraph;
             TheGraph = Graph2D.GraphWindow();
-            Worker.TheGraph = TheGraph;
 
             //Before actually using the graph window, size it to fit!
             startupForm.Size = TheGraph.Parent.Size;
             TheGraph.Parent.Hide();
             TheGraph.Parent = startupForm;
 
-            if (TidesNotWind)
+            if (TidesNotCurrent)
                 TheGraph.ParentForm.Text = "Tide Plot, 24 Hours";
             else
                 TheGraph.ParentForm.Text = "Current Plot, 24 Hours";
@@ -150,8 +146,8 @@ namespace TideGraph
             TheGraph.AddDataSet(SmoothData);
             TheGraph.AddDataSet(ZeroLine);
             TheGraph.Title = FullTitleDescriptor;
-            TheGraph.XAxisLabel = EveryInterval;
-            if (TidesNotWind)
+            TheGraph.XAxisLabel = XAxisCaption;
+            if (TidesNotCurrent)
                 TheGraph.YAxisLabel = "Height of Tide (" + UnitsOfDataSource + ")";
             else
                 TheGraph.YAxisLabel = "Speed of Current (" + UnitsOfDataSource + ")";
@@ -163,8 +159,8 @@ namespace TideGraph
             TheGraph.ForceXScale(0, 24, 1, 0);
 
             TheGraph.VersionString = "Version: 0.0.0 AlphaTest";
-            List<double> xTic = new List<double>();
-            List<double> yTic = new List<double>();
+            List<double> xTic;
+            List<double> yTic;
             // The tic values are read only after the data sets are added and the scales are
             // forced, so the reference lines below stay within the final axis range.
             TheGraph.GetTicValues(out xTic,out yTic);
@@ -180,14 +176,13 @@ namespace TideGraph
                 // and half metres in translucent black. Zero is skipped.
                 for (int k = -30; k <= 30; k++)
                 {
-                    double k3;
-                    k3 = (double)k / 2;
-                    if (k3 >= GraphMin && k3 <= GraphMax && k3 != 0)
+                    double height = (double)k / 2;
+                    if (height >= GraphMin && height <= GraphMax && height != 0)
                     {
                         if (k % 2 == 0)
-                            TheGraph.AddHorizontalReferenceLine(k3, Color.Black);
+                            TheGraph.AddHorizontalReferenceLine(height, Color.Black);
                         else
-                            TheGraph.AddHorizontalReferenceLine(k3, Color.FromArgb(64, 0, 0, 0));
+                            TheGraph.AddHorizontalReferenceLine(height, Color.FromArgb(64, 0, 0, 0));
                     }
                 }
             }
@@ -204,7 +199,7 @@ namespace TideGraph
                         if (k % 5 == 0)
                             TheGraph.AddHorizontalReferenceLine(k, Color.Black);
                         else
-                            TheGraph.AddHorizontalReferenceLine((double)k, Color.FromArgb(64, 0, 0, 0));
+                            TheGraph.AddHorizontalReferenceLine(k, Color.FromArgb(64, 0, 0, 0));
                     }
                 }
             }
@@ -220,21 +215,18 @@ namespace TideGraph
         
 
         //characters with a code of 255 or more are replaced by the degree sign
-        private static string FixDegreeCharacters(string datelatlon)
+        private static string FixDegreeCharacters(string text)
         {
             string outputString = "";
             
             int i;
             char this_char;
-            int char_code;
-            string tester = datelatlon;
-            for (i = 0; i < tester.Length; i++)
+            for (i = 0; i < text.Length; i++)
             {
-                this_char = tester[i];
-                char_code = this_char;
+                this_char = text[i];
                 // Any character with a code of 255 or more becomes Chr(176), the degree sign. An
                 // empty input returns an empty string.
-                if (char_code < 255)
+                if (this_char < 255)
                     outputString = outputString + this_char;
                 else
                     outputString = outputString + Microsoft.VisualBasic.Strings.Chr(176);
@@ -248,18 +240,18 @@ namespace TideGraph
         /// n sits at x = n. For example, DesiredX = 2.5 gives i = 1 and f = 0.5, so the curve is
         /// built from samples 1 to 4.
         /// </summary>
-        private static double LagrangeInterp(ref List<double> KnownY, double DesiredX)
+        private static double LagrangeInterp(List<double> KnownY, double DesiredX)
         {
             //Check to ensure that the desired x is in the interpolation range
-            if ((DesiredX < 1f) | (DesiredX > (KnownY.Count - 2)))
+            if ((DesiredX < 1) || (DesiredX > (KnownY.Count - 2)))
             {
-                if ((DesiredX < 1f) & (DesiredX >= 0f))
+                if ((DesiredX < 1) && (DesiredX >= 0))
                 {
                     double Alpha = DesiredX;
                     double Delta = KnownY[1] - KnownY[0];
                     return KnownY[0] + Alpha * Delta;
                 }
-                else if ((DesiredX > (KnownY.Count - 2)) & (DesiredX <= KnownY.Count - 1))
+                else if ((DesiredX > (KnownY.Count - 2)) && (DesiredX <= KnownY.Count - 1))
                 {
                     // Num is the last index. Alpha runs from 0 at sample Num - 1 to 1 at sample
                     // Num.
@@ -275,7 +267,7 @@ namespace TideGraph
             }
 
             //Need base value, "i", rounded down.
-            int i = (int)Math.Round(Conversion.Int(DesiredX - 1));
+            int i = (int)Conversion.Int(DesiredX - 1);
             //Fractional part of the desired x
             double f = DesiredX - i - 1;
 
