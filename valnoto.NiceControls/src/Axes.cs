@@ -164,16 +164,16 @@ namespace valnoto.NiceControls
             {
                 // Compute the tick values and nice scale values based on 
                 // the input data limits.
-                double set_dataMin = dataMin;
-                double set_dataMax = dataMax;
+                double rangeMin = dataMin;
+                double rangeMax = dataMax;
                 if (ForceIncludeZero == true)
                 {
                     // Force zero to be included in the scale of an axis always.
-                    if (dataMin > 0) set_dataMin = 0;
-                    if (dataMax < 0) set_dataMax = 0;
+                    if (dataMin > 0) rangeMin = 0;
+                    if (dataMax < 0) rangeMax = 0;
                 }
 
-                NiceSize(set_dataMin, set_dataMax, out m_GraphMin, out m_GraphMax, out step, out digits);
+                NiceSize(rangeMin, rangeMax, out m_GraphMin, out m_GraphMax, out step, out digits);
             }
 
             // Generate a string
@@ -417,7 +417,6 @@ namespace valnoto.NiceControls
 
             //  keep increasing the step size as required until it's larger than the
             //  required minimum step size.
-            double prevstep = step;
             while (step < minStep)
             {
                 if (istep == 1)
@@ -453,7 +452,7 @@ namespace valnoto.NiceControls
             {
                 return double.Epsilon;
             }
-            else if (startdouble == -5E-324)
+            else if (startdouble == -double.Epsilon)
             {
                 return 0;
             }
@@ -570,14 +569,13 @@ namespace valnoto.NiceControls
         {
             // The denominator is Width - 1, so the rightmost pixel maps to a fraction of exactly
             // 1, which is the top decade.
-            double sliderFrac = (double)(m_SliderCenter - m_DrawingRectangle.Left) / (double)(m_DrawingRectangle.Width - 1);
+            double sliderFrac = (double)(m_SliderCenter - m_DrawingRectangle.Left) / (m_DrawingRectangle.Width - 1);
 
             // Map 0 to 1 to 0 to DECADES
             double f = m_decades * sliderFrac;
 
             // Get back units
-            double temp = m_slope * Math.Pow(10.0, f) + m_intercept;
-            return (temp);
+            return m_slope * Math.Pow(10.0, f) + m_intercept;
         }
         #endregion
 
@@ -811,22 +809,14 @@ namespace valnoto.NiceControls
         /// 
         private void DrawTheControl()
         {
-            Graphics gBack = CreateGraphics();
-            using (gBack)
+            using (Graphics gBack = CreateGraphics())
             {
-                BufferedGraphics myBuffer = m_BufferContext.Allocate(gBack, ClientRectangle);
-                using (myBuffer)
+                using (BufferedGraphics myBuffer = m_BufferContext.Allocate(gBack, ClientRectangle))
                 {
                     // Clear the background
-                    Brush brush = new SolidBrush(m_BkgndColor);
-                    try
+                    using (Brush brush = new SolidBrush(m_BkgndColor))
                     {
                         myBuffer.Graphics.FillRectangle(brush, ClientRectangle);
-                    }
-                    finally
-                    {
-                        if (brush != null)
-                            brush.Dispose();
                     }
 
                     // Graph lines
@@ -834,8 +824,7 @@ namespace valnoto.NiceControls
                     using (Font directoryfont = new Font(f, 9, FontStyle.Regular, GraphicsUnit.Pixel))
                     using (Font titlefont = SystemFonts.DefaultFont)
                     {
-                        brush = new SolidBrush(ForeColor);
-                        try
+                        using (Brush brush = new SolidBrush(ForeColor))
                         {
                             using (StringFormat center = new StringFormat())
                             {
@@ -862,11 +851,6 @@ namespace valnoto.NiceControls
                                     }
                                 }
                             }
-                        }
-                        finally
-                        {
-                            if (brush != null)
-                                brush.Dispose();
                         }
                     }
 
