@@ -19,7 +19,7 @@ namespace valnoto.NiceControls
         private static float[] NiceDash = new float[] { 5f, 6f };
 
         private Button btnContinue = new Button();
-        private Matrix mat = new Matrix();
+        private Matrix yLabelRotation = new Matrix();
         private string m_Version = string.Empty;
         private bool waiting = false;
 
@@ -73,7 +73,7 @@ namespace valnoto.NiceControls
             btnContinue.Hide();
 
             // Shared -90 degree transform used to draw the y axis label vertically.
-            mat.Rotate(-90);
+            yLabelRotation.Rotate(-90);
 
             Graph2D_Resize(null, null);
         }
@@ -148,7 +148,7 @@ namespace valnoto.NiceControls
         /// </summary>
         private static Form GetAWindow()
         {
-            Form frm = null;
+            Form frm;
             if (m_MaxGraphWindow > 0 && m_WindowList.Count >= m_MaxGraphWindow)
             {
                 frm = m_WindowList[0];
@@ -594,16 +594,16 @@ namespace valnoto.NiceControls
                 if (m_AllData.Count == 0) return;
                 if (m_ProhibitUserZoom) return;
 
-                ZoomSetting temp = new ZoomSetting();
+                ZoomSetting zoom = new ZoomSetting();
 
                 //x1,y1 (and x2,y2) go from pixels to real values
-                temp.X1 = (e.X - xoffset) / xscale;
-                temp.Y1 = (e.Y - yoffset) / yscale;
-                temp.X2 = temp.X1;
-                temp.Y2 = temp.Y1;
+                zoom.X1 = (e.X - xoffset) / xscale;
+                zoom.Y1 = (e.Y - yoffset) / yscale;
+                zoom.X2 = zoom.X1;
+                zoom.Y2 = zoom.Y1;
                 // Each drag pushes a new entry onto the zoom stack; the last entry is always the
                 // one being selected or shown.
-                m_ZoomList.Add(temp);
+                m_ZoomList.Add(zoom);
                 m_ZoomMode = ZoomMode.Selecting;
             }
         }
@@ -614,9 +614,9 @@ namespace valnoto.NiceControls
             // may be empty and indexing the last entry would throw.
             if (m_ZoomMode != ZoomMode.Selecting) return;
 
-            ZoomSetting temp = m_ZoomList[m_ZoomList.Count - 1];
-            temp.X2 = (e.X - xoffset) / xscale;
-            temp.Y2 = (e.Y - yoffset) / yscale;
+            ZoomSetting zoom = m_ZoomList[m_ZoomList.Count - 1];
+            zoom.X2 = (e.X - xoffset) / xscale;
+            zoom.Y2 = (e.Y - yoffset) / yscale;
             this.Invalidate();
         }
 
@@ -625,29 +625,29 @@ namespace valnoto.NiceControls
             if (e.Button != MouseButtons.Left) return;
             if (m_ZoomMode != ZoomMode.Selecting) return;
 
-            ZoomSetting temp = m_ZoomList[m_ZoomList.Count - 1];
-            temp.X2 = (e.X - xoffset) / xscale;
-            temp.Y2 = (e.Y - yoffset) / yscale;
+            ZoomSetting zoom = m_ZoomList[m_ZoomList.Count - 1];
+            zoom.X2 = (e.X - xoffset) / xscale;
+            zoom.Y2 = (e.Y - yoffset) / yscale;
 
             // Corners are normalised so X1<=X2 and Y1<=Y2, which FindDataMinMax and the
             // contained-points zoom rely on.
             double swap;
-            if (temp.X1 > temp.X2)
+            if (zoom.X1 > zoom.X2)
             {
-                swap = temp.X1;
-                temp.X1 = temp.X2;
-                temp.X2 = swap;
+                swap = zoom.X1;
+                zoom.X1 = zoom.X2;
+                zoom.X2 = swap;
             }
-            if (temp.Y1 > temp.Y2)
+            if (zoom.Y1 > zoom.Y2)
             {
-                swap = temp.Y1;
-                temp.Y1 = temp.Y2;
-                temp.Y2 = swap;
+                swap = zoom.Y1;
+                zoom.Y1 = zoom.Y2;
+                zoom.Y2 = swap;
             }
 
             // A click without dragging gives a zero-width box; it is popped so it never becomes a
             // zoom level, and the mode falls back to whatever the remaining stack implies.
-            if (temp.X1 == temp.X2 || temp.Y1 == temp.Y2)
+            if (zoom.X1 == zoom.X2 || zoom.Y1 == zoom.Y2)
             {
                 m_ZoomList.RemoveAt(m_ZoomList.Count - 1);
                 if (m_ZoomList.Count == 0)
@@ -771,11 +771,11 @@ namespace valnoto.NiceControls
                         sf.Alignment = StringAlignment.Center;
                         sf.LineAlignment = StringAlignment.Center;
                         Matrix oldTransform = g.Transform;
-                        g.Transform = mat;
+                        g.Transform = yLabelRotation;
                         // Under the rotated transform the x argument is minus the screen y, so
                         // this centres the label vertically on the graph rectangle, 12 pixels from
                         // the left edge.
-                        g.DrawString(m_YAxisLabel, font, fgBrush, (float)(-m_GraphRectangle.Top - m_GraphRectangle.Height / 2), 12f, sf);
+                        g.DrawString(m_YAxisLabel, font, fgBrush, -m_GraphRectangle.Top - m_GraphRectangle.Height / 2, 12f, sf);
                         g.Transform = oldTransform;
                     }
                 }
@@ -835,7 +835,7 @@ namespace valnoto.NiceControls
                                 Matrix rotation = new Matrix();
                                 rotation.Rotate(-90);
                                 g.Transform = rotation;
-                                g.DrawString(line.label, font, fgBrush, (float)pos, (float)ix, sf);
+                                g.DrawString(line.label, font, fgBrush, pos, ix, sf);
                                 g.Transform = oldTransform;
                             }
                         }
@@ -868,7 +868,7 @@ namespace valnoto.NiceControls
                                     pos = m_GraphRectangle.Left + m_GraphRectangle.Width;
                                 }
                                 sf.LineAlignment = StringAlignment.Center;
-                                g.DrawString(line.label, font, fgBrush, (float)pos, (float)(iy + 1), sf);
+                                g.DrawString(line.label, font, fgBrush, pos, iy + 1, sf);
                             }
                         }
                     }
@@ -947,7 +947,7 @@ namespace valnoto.NiceControls
                         Brush brush = Brushes.Black;
                         sf.Alignment = StringAlignment.Center;
                         sf.LineAlignment = StringAlignment.Center;
-                        g.DrawString("no data", font, brush, (float)((left + right) / 2), (float)((top + bot) / 2), sf);
+                        g.DrawString("no data", font, brush, (left + right) / 2, (top + bot) / 2, sf);
                     }
                 }
 
@@ -958,7 +958,7 @@ namespace valnoto.NiceControls
                         Brush brush = Brushes.Black;
                         sf.Alignment = StringAlignment.Near;
                         sf.LineAlignment = StringAlignment.Near;
-                        g.DrawString(m_Version, font, brush, (float)(left - 40), (float)(bot + 25), sf);
+                        g.DrawString(m_Version, font, brush, left - 40, bot + 25, sf);
                     }
                 }
             }
@@ -1070,7 +1070,7 @@ namespace valnoto.NiceControls
                 for (int i = 0; i < xAxis.NTics; i++)
                 {
                     xpos = (int)(xAxis.TicValue[i] * xscale + xoffset + 0.5);
-                    g.DrawString(xAxis.TicLabel[i], font, brush, (float)xpos, (float)(bot + 15), sf);
+                    g.DrawString(xAxis.TicLabel[i], font, brush, xpos, bot + 15, sf);
                     g.DrawLine(pen, xpos, bot - 4, xpos, bot + 4);
                     g.DrawLine(pen, xpos, top, xpos, top + 4);
                 }
@@ -1083,7 +1083,7 @@ namespace valnoto.NiceControls
                 for (int i = 0; i < yAxis.NTics; i++)
                 {
                     ypos = (int)(yAxis.TicValue[i] * yscale + yoffset + 0.5);
-                    g.DrawString(yAxis.TicLabel[i], font, brush, (float)(left - YTickLabelWidth / 2 - 5), (float)(ypos + 8), sf);
+                    g.DrawString(yAxis.TicLabel[i], font, brush, left - YTickLabelWidth / 2 - 5, ypos + 8, sf);
                     g.DrawLine(pen, left - 4, ypos, left + 4, ypos);
                     g.DrawLine(pen, right - 4, ypos, right, ypos);
                 }
@@ -1237,8 +1237,7 @@ namespace valnoto.NiceControls
             else if (dat == 3)
             {
                 ydat = new List<double>();
-                Int64 value = 0;
-                value = BitConverter.DoubleToInt64Bits(5000.0);
+                Int64 value = BitConverter.DoubleToInt64Bits(5000.0);
                 for (i = 0; i < 91; i++)
                 {
                     ydat.Add(BitConverter.Int64BitsToDouble(value));
@@ -1274,7 +1273,7 @@ namespace valnoto.NiceControls
             this.Invalidate();
         }
 
-        #region INTERACTIVE_WEZ_BUTTONS
+        #region INTERACTIVE_MENU_BUTTONS
 
         //**************** BUTTON BEHAVIORS
         private void zoomOutToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1339,8 +1338,8 @@ namespace valnoto.NiceControls
                     {
                         if (gdat.Daty[i] >= zs.Y1 && gdat.Daty[i] <= zs.Y2)
                         {
-                            minx = Math.Min(minx, (double)i);
-                            maxx = Math.Max(maxx, (double)i);
+                            minx = Math.Min(minx, i);
+                            maxx = Math.Max(maxx, i);
                             miny = Math.Min(miny, gdat.Daty[i]);
                             maxy = Math.Max(maxy, gdat.Daty[i]);
                         }
