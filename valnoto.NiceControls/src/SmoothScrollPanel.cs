@@ -65,10 +65,7 @@ namespace valnoto.NiceControls
                 // Setting the same value again returns early so the resize handler is never added
                 // twice.
                 if (value == m_FillParent) return;
-                if (Parent == null)
-                {
-                }
-                else
+                if (Parent != null)
                 {
                     if (value)
                     {

@@ -77,7 +77,7 @@ namespace valnoto.NiceControls
             lbl.Size = sz;
             this.Controls.Add(lbl);
 
-            Button bb = null;
+            Button previous = null;
             for (int i = 0; i < m_BtnLabels.Count; i++)
             {
                 Button b = new Button();
@@ -86,29 +86,29 @@ namespace valnoto.NiceControls
                 b.Click += btn_Click;
                 // The first button goes 10 pixels under the message and each later one 3 pixels
                 // under the button before it.
-                if (bb == null)
+                if (previous == null)
                 {
                     b.Top = lbl.Bottom + 10;
                 }
                 else
                 {
-                    b.Top = bb.Bottom + 3;
+                    b.Top = previous.Bottom + 3;
                 }
                 this.Controls.Add(b);
-                bb = b;
+                previous = b;
             }
-            int widestb = -1;
+            int widest = -1;
             foreach (Control con in this.Controls)
             {
                 if (con is Button)
                 {
                     Button b = con as Button;
-                    if (b.Width > widestb) widestb = b.Width;
+                    if (b.Width > widest) widest = b.Width;
                 }
             }
             // With the widest button at 80 and a 300-wide message this gives max(86, 320) = 320,
             // so the message decides the width.
-            int width = Math.Max(widestb + 6, lbl.Width + 20);
+            int width = Math.Max(widest + 6, lbl.Width + 20);
             // The last control added is the last button, or the message label when the list is
             // empty, so the bottom edge fits whatever is lowest.
             ClientSize = new Size(width, this.Controls[Controls.Count - 1].Bottom + 6);
@@ -119,7 +119,7 @@ namespace valnoto.NiceControls
                     Button b = con as Button;
                     // Every button is stretched to the widest one and centred, giving one
                     // equal-width column.
-                    b.Width = widestb;
+                    b.Width = widest;
                     b.Left = (this.ClientRectangle.Width - b.Width) / 2;
                 }
             }
@@ -130,13 +130,13 @@ namespace valnoto.NiceControls
         {
             // Counting only buttons in control order matches the index in the label list, because
             // the buttons were added in that order after the labels.
-            int btned = -1;
+            int buttonIndex = -1;
             foreach (Control c in this.Controls)
             {
                 if (c is Button)
                 {
-                    btned++;
-                    if (sender == c) user_selected = btned;
+                    buttonIndex++;
+                    if (sender == c) user_selected = buttonIndex;
                 }
             }
             Close();
