@@ -95,12 +95,12 @@ namespace valnoto.NiceControls
                 }
             }
             ParentOfRecord = Parent;
-            if (m_FillParent)
+            if (m_FillParent && Parent != null)
             {
-                if (Parent != null) Parent.Resize += new EventHandler(Parent_ResizeHandler);
+                Parent.Resize += new EventHandler(Parent_ResizeHandler);
+                // Sizes to the new parent at once, only when FillParent is on.
+                Parent_ResizeHandler(null, null);
             }
-            // Sizes to the new parent at once, only when FillParent is on.
-            if (m_FillParent && Parent != null) Parent_ResizeHandler(null, null);
         }
 
         private void Parent_ResizeHandler(object sender, EventArgs e)
