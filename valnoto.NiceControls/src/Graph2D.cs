@@ -19,7 +19,7 @@ namespace valnoto.NiceControls
         private static float[] NiceDash = new float[] { 5f, 6f };
 
         private Button btnContinue = new Button();
-        private Matrix yLabelRotation = new Matrix();
+        private Matrix labelRotation = new Matrix();
         private string m_Version = string.Empty;
         private bool waiting = false;
 
@@ -72,8 +72,8 @@ namespace valnoto.NiceControls
             this.Controls.Add(btnContinue);
             btnContinue.Hide();
 
-            // Shared -90 degree transform used to draw the y axis label vertically.
-            yLabelRotation.Rotate(-90);
+            // Shared -90 degree transform used to draw the y axis label and vertical line labels.
+            labelRotation.Rotate(-90);
 
             Graph2D_Resize(null, null);
         }
@@ -771,7 +771,7 @@ namespace valnoto.NiceControls
                         sf.Alignment = StringAlignment.Center;
                         sf.LineAlignment = StringAlignment.Center;
                         Matrix oldTransform = g.Transform;
-                        g.Transform = yLabelRotation;
+                        g.Transform = labelRotation;
                         // Under the rotated transform the x argument is minus the screen y, so
                         // this centres the label vertically on the graph rectangle, 12 pixels from
                         // the left edge.
@@ -832,9 +832,7 @@ namespace valnoto.NiceControls
                                 // first coordinate is minus the screen y and the second is the
                                 // screen x; that is why pos is negated from the graph rectangle's
                                 // top.
-                                Matrix rotation = new Matrix();
-                                rotation.Rotate(-90);
-                                g.Transform = rotation;
+                                g.Transform = labelRotation;
                                 g.DrawString(line.label, font, fgBrush, pos, ix, sf);
                                 g.Transform = oldTransform;
                             }
